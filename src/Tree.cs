@@ -17,13 +17,13 @@ public class Tree : MonoBehaviour
         
     }
 
-    private void OnTriggerEnter(Collider other)
+    private void OnTriggerStay(Collider other)
     {
         print("Called");
         //Needs to be touching the tree
         if (other.tag.Equals("Player") && Input.GetAxis("Fire1") == 1f)
         {
-            // This fires only on entering the trigger with Fire1 fully pressed. Destroy is
+            // This fires on each frame of touching with Fire1 fully pressed. Destroy is
             // deferred, so the lines below still run.
             Destroy(gameObject);
             GameObject.Find("Main Camera").GetComponent<GeneralScript>().score += health;

@@ -30,12 +30,14 @@ public class GameTests
         }
     }
 
-    // Puts the tree below the others, walks up into it and back.
+    // Puts the tree below the others, walks up into it, sets Fire1 there and walks back.
     static void WalkInto(GameObject tree, float fire1)
     {
         tree.transform.position = new Vector3(0, -3, 0);
-        Input.axes["Fire1"] = fire1;
+        Input.axes["Fire1"] = 0;
         Frames(2, 0, 1);
+        Input.axes["Fire1"] = fire1;
+        Frames(1, 0, 0);
         Frames(2, 0, -1);
     }
 
@@ -75,7 +77,7 @@ public class GameTests
         WalkInto(tree, 1);
         Assert.DoesNotContain(tree, Engine.objects);
         Assert.Equal((health, 1), (game.score, game.numTreeDestroyed));
-        Assert.Equal(time - 0.8f + health, game.timetolose, 3);
+        Assert.Equal(time - 1f + health, game.timetolose, 3);
     }
 
     [Fact]

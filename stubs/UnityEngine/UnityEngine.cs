@@ -139,7 +139,6 @@ public static class Engine
     public static List<GameObject> objects = new();
     internal static List<Object> destroyed = new();
     static HashSet<MonoBehaviour> started = new();
-    static HashSet<(GameObject, GameObject)> touching = new();
 
     public static void Frame(float deltaTime)
     {
@@ -153,11 +152,10 @@ public static class Engine
 
         List<GameObject> solid = objects.Where(o => o.activeSelf && o.GetComponent<Collider>() != null).ToList();
         HashSet<(GameObject, GameObject)> overlapping = solid.SelectMany(a => solid.Where(b => b != a && Overlap(a.transform, b.transform)).Select(b => (a, b))).ToHashSet();
-        foreach ((GameObject a, GameObject b) in overlapping.Except(touching))
+        foreach ((GameObject a, GameObject b) in overlapping)
         {
-            Send(Scripts(a), "OnTriggerEnter", b.GetComponent<Collider>());
+            Send(Scripts(a), "OnTriggerStay", b.GetComponent<Collider>());
         }
-        touching = overlapping;
 
         objects.RemoveAll(destroyed.Contains);
         destroyed.Clear();
