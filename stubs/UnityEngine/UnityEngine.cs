@@ -151,7 +151,7 @@ public static class Engine
         Send(objects.Where(o => o.activeSelf).SelectMany(Scripts), "Update");
 
         List<GameObject> solid = objects.Where(o => o.activeSelf && o.GetComponent<Collider>() != null).ToList();
-        HashSet<(GameObject, GameObject)> overlapping = solid.SelectMany(a => solid.Where(b => b != a && Overlap(a.transform, b.transform)).Select(b => (a, b))).ToHashSet();
+        List<(GameObject, GameObject)> overlapping = solid.SelectMany(a => solid.Where(b => b != a && Overlap(a.transform, b.transform)).Select(b => (a, b))).ToList();
         foreach ((GameObject a, GameObject b) in overlapping)
         {
             Send(Scripts(a), "OnTriggerStay", b.GetComponent<Collider>());
